@@ -418,7 +418,9 @@ public class ArcadeManager : MonoBehaviour
 
 
 		}
-		SceneManager.LoadScene ("GameScene");
+		fightnumber = btnName;
+		fightoponent = opponentName;
+		PlayArcadeButon();
 	}
 
 	public void ResetYES()
