@@ -48,9 +48,15 @@ namespace UnityEngine
         {
             Time.deltaTime = FrameTime;
             Time.time += FrameTime;
-            List<MonoBehaviour> all = Objects().SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList();
-            foreach (MonoBehaviour b in all.Where(b => !b.awoken)) { b.awoken = true; Call(b, "Awake"); }
-            foreach (MonoBehaviour b in all.Where(b => !b.started && Live(b))) { b.started = true; Call(b, "Start"); }
+            List<MonoBehaviour> all, fresh;
+            // Objects made by an Awake or a Start wake and start too, before any Update.
+            do
+            {
+                all = Objects().SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList();
+                fresh = all.Where(b => !b.started && Live(b)).ToList();
+                foreach (MonoBehaviour b in all.Where(b => !b.awoken)) { b.awoken = true; Call(b, "Awake"); }
+                foreach (MonoBehaviour b in fresh.Where(b => !b.started && Live(b))) { b.started = true; Call(b, "Start"); }
+            } while (fresh.Count > 0);
             foreach (MonoBehaviour b in all.Where(b => b.started && Live(b))) Call(b, "FixedUpdate");
             Physics();
             foreach (MonoBehaviour b in all.Where(b => b.started && Live(b))) Call(b, "Update");

@@ -117,7 +117,6 @@ namespace UnityEngine
             }
         }
 
-        public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
         {
             Vector3 world = position;

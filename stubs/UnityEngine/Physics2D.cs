@@ -20,7 +20,6 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public bool isTrigger;
-        public Vector2 offset;
     }
 
     public class BoxCollider2D : Collider2D
@@ -31,7 +30,7 @@ namespace UnityEngine
         internal void Bounds(Vector3 shift, out Vector2 min, out Vector2 max)
         {
             Vector3 s = transform.lossyScale;
-            Vector3 c = transform.position + shift + Vector3.Scale(offset, s);
+            Vector3 c = transform.position + shift;
             Vector2 h = new Vector2(Mathf.Abs(size.x * s.x) / 2f, Mathf.Abs(size.y * s.y) / 2f);
             min = (Vector2)c - h;
             max = (Vector2)c + h;
