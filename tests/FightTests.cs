@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -211,9 +212,9 @@ public class FightTests : Game
         Assert.True(Shown("Fight over") && silent);
     }
 
-    static System.Collections.Generic.List<string> HeardUntilShown(string panel)
+    static List<string> HeardUntilShown(string panel)
     {
-        var heard = new System.Collections.Generic.List<string>();
+        var heard = new List<string>();
         for (int i = 0; i < 300 && !Shown(panel); i++, Engine.Frame()) heard.AddRange(Sounds().Except(heard));
         return heard;
     }
