@@ -110,8 +110,13 @@ namespace UnityEngine
             var key = (b.GetType(), method);
             if (!methods.TryGetValue(key, out MethodInfo m))
                 methods[key] = m = b.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (m == null || m.GetParameters().Length != args.Length) return;
-            try { m.Invoke(b, args); }
+            if (m != null && m.GetParameters().Length == args.Length) Run(m, b, args);
+        }
+
+        // A script's exception is logged and the frame goes on, as in Unity.
+        static void Run(MethodInfo m, object target, object[] args)
+        {
+            try { m.Invoke(target, args); }
             catch (TargetInvocationException e) { errors.Add(e.InnerException); Console.Error.WriteLine(e.InnerException); }
         }
 
@@ -163,13 +168,14 @@ namespace UnityEngine
         {
             List<GameObject> objs = Objects();
             List<BoxCollider2D> colliders = objs.SelectMany(go => go.components.OfType<BoxCollider2D>()).Where(c => c.enabled).ToList();
+            Dictionary<BoxCollider2D, Rigidbody2D> body = colliders.ToDictionary(c => c, c => Body(c));
             foreach (Rigidbody2D rb in objs.SelectMany(go => go.components.OfType<Rigidbody2D>()).ToList())
             {
                 rb.velocity.y += -9.81f * rb.gravityScale * FrameTime;
                 Vector3 move = (Vector3)rb.velocity * FrameTime;
                 GameObject ground = null;
-                foreach (BoxCollider2D c in colliders.Where(c => !c.isTrigger && Body(c) == rb))
-                    foreach (BoxCollider2D g in colliders.Where(g => !g.isTrigger && Body(g) != rb))
+                foreach (BoxCollider2D c in colliders.Where(c => !c.isTrigger && body[c] == rb))
+                    foreach (BoxCollider2D g in colliders.Where(g => !g.isTrigger && body[g] != rb))
                     {
                         c.Bounds(Vector3.zero, out Vector2 oldMin, out _);
                         c.Bounds(move, out Vector2 min, out Vector2 max);
@@ -191,7 +197,7 @@ namespace UnityEngine
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     BoxCollider2D a = colliders[i], b = colliders[j];
-                    if (!(a.isTrigger || b.isTrigger) || Body(a) == Body(b) || !Overlap(a, b)) continue;
+                    if (!(a.isTrigger || b.isTrigger) || body[a] == body[b] || !Overlap(a, b)) continue;
                     now.Add((a, b));
                     if (touching.Contains((a, b))) continue;
                     Tell(a, b);
@@ -231,8 +237,7 @@ namespace UnityEngine
                     if (call.method != typed && UnityEngine.Events.UnityEvent.Line(call) != typed) continue;
                     if (!b.IsInteractable()) return b.name + " is not interactable";
                     object[] args = call.argument == null ? new object[0] : new[] { call.argument };
-                    try { call.target.GetType().GetMethod(call.method).Invoke(call.target, args); }
-                    catch (TargetInvocationException e) { errors.Add(e.InnerException); Console.Error.WriteLine(e.InnerException); }
+                    Run(call.target.GetType().GetMethod(call.method), call.target, args);
                     return null;
                 }
             return "no button for " + typed;
