@@ -57,6 +57,7 @@ public static class Program
             Image image = go.GetComponent<Image>();
             Text text = go.GetComponent<Text>();
             Button button = go.GetComponent<Button>();
+            EventTrigger trigger = go.GetComponent<EventTrigger>();
             SpriteRenderer sprite = go.GetComponent<SpriteRenderer>();
             AudioSource audio = go.GetComponent<AudioSource>();
             if (audio != null && audio.isPlaying) sounds.Add(audio.clip.name);
@@ -67,6 +68,7 @@ public static class Program
             if (text != null) s += " \"" + text.text + "\"";
             if (sprite?.sprite != null) s += " [" + sprite.sprite.name + "] at (" + go.transform.position.x.ToString("f1") + ", " + go.transform.position.y.ToString("f1") + ")";
             if (button != null) s += " <" + button.onClick + ">" + (button.IsInteractable() ? "" : " not interactable");
+            if (trigger != null) s += " <" + string.Join(" | ", trigger.triggers.Select(e => e.eventID + ": " + e.callback)) + ">";
             lines.Add(s);
         }
         lines.Add("  sound: " + (sounds.Count == 0 ? "none" : string.Join(", ", sounds)));

@@ -2,6 +2,7 @@
 // Art and audio are blank placeholders named for what they show.
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -231,7 +232,13 @@ public static class Scenes
         m.specialpics = Pics(" special");
         m.specialattackbtn = Btn("Special", c, m, "SpecialAbilityAttackBtn");
         Btn("Fist", c, m, "FistAttackBtn");
-        Btn("Block", c, m, "BlockOn").onClick.AddPersistentListener(m, "BlockOff");
+        // Block holds while pressed: on at the press, off at the let-go.
+        var block = Img("Block", c).gameObject.AddComponent<EventTrigger>();
+        foreach (var (id, method) in new[] { (EventTriggerType.PointerDown, "BlockOn"), (EventTriggerType.PointerUp, "BlockOff") })
+        {
+            block.triggers.Add(new EventTrigger.Entry { eventID = id });
+            block.triggers[^1].callback.AddPersistentListener(m, method);
+        }
         m.playpause = new[] { new Sprite("Play"), new Sprite("Pause") };
         m.pauseplaybtn = Btn("Pause", c, m, "pauseplayBtn", sprite: "Pause").gameObject;
         m.backButton = Btn("Back", c, m, "backBtn", active: false).gameObject;

@@ -93,6 +93,7 @@ public class FightTests : Game
         Wait(2f);
         WalkIn();
         Tap("BlockOn");
+        Assert.True(Player.block);
         float health = Player.health;
         bool effect = false, sound = false;
         for (int i = 0; i < 300; i++, Engine.Frame())

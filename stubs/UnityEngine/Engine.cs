@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 namespace UnityEngine
@@ -228,18 +229,20 @@ namespace UnityEngine
             if (rb != null && rb.gameObject != self.gameObject) Send(rb.gameObject, "OnTriggerEnter2D", other);
         }
 
-        // Taps the active button wired to that public method, or to that method and argument.
+        // Taps the active button, or presses or lets go of the event trigger, wired to that public method, or to that
+        // method and argument: like a touch, it runs every call of that event.
         public static string Tap(string typed)
         {
-            foreach (Button b in Objects().SelectMany(go => go.components.OfType<Button>()).Where(b => b.enabled))
-                foreach (var call in b.onClick.calls)
-                {
-                    if (call.method != typed && UnityEngine.Events.UnityEvent.Line(call) != typed) continue;
-                    if (!b.IsInteractable()) return b.name + " is not interactable";
-                    object[] args = call.argument == null ? new object[0] : new[] { call.argument };
-                    Run(call.target.GetType().GetMethod(call.method), call.target, args);
-                    return null;
-                }
+            var events = Objects().SelectMany(go => go.components.OfType<Button>().Where(b => b.enabled).Select(b => ((Behaviour)b, b.onClick))
+                .Concat(go.components.OfType<EventTrigger>().Where(t => t.enabled).SelectMany(t => t.triggers.Select(e => ((Behaviour)t, e.callback)))));
+            foreach (var (owner, onEvent) in events)
+            {
+                if (!onEvent.calls.Any(call => call.method == typed || UnityEngine.Events.UnityEvent.Line(call) == typed)) continue;
+                if (owner is Button b && !b.IsInteractable()) return b.name + " is not interactable";
+                foreach (var call in onEvent.calls.ToList())
+                    Run(call.target.GetType().GetMethod(call.method), call.target, call.argument == null ? new object[0] : new[] { call.argument });
+                return null;
+            }
             return "no button for " + typed;
         }
     }

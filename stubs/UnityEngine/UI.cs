@@ -49,6 +49,19 @@ namespace UnityEngine.EventSystems
     }
     public interface IDragHandler { void OnDrag(PointerEventData eventData); }
     public interface IPointerUpHandler { void OnPointerUp(PointerEventData eventData); }
+
+    public enum EventTriggerType { PointerDown, PointerUp }
+
+    // Calls for a press and a let-go on a screen element, as a scene file holds them.
+    public class EventTrigger : MonoBehaviour
+    {
+        public class Entry
+        {
+            public EventTriggerType eventID;
+            public UnityEvent callback = new UnityEvent();
+        }
+        public List<Entry> triggers = new List<Entry>();
+    }
 }
 
 namespace UnityEngine.SceneManagement
