@@ -2,22 +2,18 @@ using UnityEngine;
 
 public class FistAttackBehavior : StateMachineBehaviour
 {
-    public FistAttackBehavior()
-    {
-    } // constructor
-
     // OnStateEnter is called when the state machine enters the state
     public override void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
-    } // method OnStateEnter
+    }
 
     // OnStateUpdate is called on each Update frame between OnStateEnter and OnStateExit callbacks
     public override void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
-    } // method OnStateUpdate
+    }
 
     // OnStateExit is called when the state machine exits the state
     public override void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
-    } // method OnStateExit
-} // class FistAttackBehavior
+    }
+}
