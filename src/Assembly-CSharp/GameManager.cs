@@ -114,9 +114,9 @@ public class GameManager : MonoBehaviour
         {
             specialattackbtn.GetComponent<Image>().sprite = specialpics[PlayerPrefs.GetInt("ArcadeFighterChoose")];
 
-            player = Instantiate(fighters[PlayerPrefs.GetInt("ArcadeFighterChoose")], playerspawn.transform.position, Quaternion.identity) as GameObject;
+            player = Instantiate(fighters[PlayerPrefs.GetInt("ArcadeFighterChoose")], playerspawn.transform.position, Quaternion.identity);
             player.transform.localScale = new Vector3(-1.0f, 1.0f, 1.0f);
-            ai = Instantiate(fighters[PlayerPrefs.GetInt("ArcadeOponent")], aispawn.transform.position, Quaternion.identity) as GameObject;
+            ai = Instantiate(fighters[PlayerPrefs.GetInt("ArcadeOponent")], aispawn.transform.position, Quaternion.identity);
 
             playerPic.GetComponent<Image>().sprite = sprites[PlayerPrefs.GetInt("ArcadeFighterChoose")];
             aiPic.GetComponent<Image>().sprite = sprites[PlayerPrefs.GetInt("ArcadeOponent")];
@@ -125,9 +125,9 @@ public class GameManager : MonoBehaviour
         {
             specialattackbtn.GetComponent<Image>().sprite = specialpics[PlayerPrefs.GetInt("FighterChoose")];
 
-            player = Instantiate(fighters[PlayerPrefs.GetInt("FighterChoose")], playerspawn.transform.position, Quaternion.identity) as GameObject;
+            player = Instantiate(fighters[PlayerPrefs.GetInt("FighterChoose")], playerspawn.transform.position, Quaternion.identity);
             player.transform.localScale = new Vector3(-1.0f, 1.0f, 1.0f);
-            ai = Instantiate(fighters[PlayerPrefs.GetInt("FighterOponent")], aispawn.transform.position, Quaternion.identity) as GameObject;
+            ai = Instantiate(fighters[PlayerPrefs.GetInt("FighterOponent")], aispawn.transform.position, Quaternion.identity);
 
 
             playerPic.GetComponent<Image>().sprite = sprites[PlayerPrefs.GetInt("FighterChoose")];

@@ -582,7 +582,7 @@ public class CharacterMovement : MonoBehaviour
             }else if(positionCheck.transform.position.x - enemyCM.positionCheck.transform.position.x < 4.1f){
                 /*fist attack or leg attack*/
                 if(!wepattack){
-                    rb.velocity = new Vector3(0f,0f,0f);
+                    rb.velocity = Vector3.zero;
                 }
 
                 AiFistOrLegAttack();
@@ -595,7 +595,7 @@ public class CharacterMovement : MonoBehaviour
 
         AiStarttime += Time.deltaTime;
         if(aitrigger < 10){
-            rb.velocity = new Vector3(0f,0f,0f);
+            rb.velocity = Vector3.zero;
         }
         
         if(AiStarttime >= AiAttackTime){
@@ -603,7 +603,7 @@ public class CharacterMovement : MonoBehaviour
 
             block = false;
             if(!wepattack){
-                rb.velocity = new Vector3(0f,0f,0f);
+                rb.velocity = Vector3.zero;
             }
 
             if(normalOrArcade == "Arcade"){
@@ -833,15 +833,11 @@ public class CharacterMovement : MonoBehaviour
     }
 
     public float healthpercent(){
-        float res = health/100f;
-
-        return res;
+        return health/100f;
     }
 
     public float specialtimer(){
-        float res = startspecialattack/specialattack;
-
-        return res;
+        return startspecialattack/specialattack;
     }
 
     void resetWepAttack(){
