@@ -9,7 +9,7 @@ public class CharacterSounds : MonoBehaviour
     public AudioClip[] charwin;
     public AudioClip[] charlose;
 
-    AudioSource player;
+    AudioSource audioPl;
     int charfighter;
     int charoponent;
 
@@ -46,7 +46,7 @@ public class CharacterSounds : MonoBehaviour
             volumeoffon = "ON";
         }
 
-        player = GetComponent<AudioSource>();
+        audioPl = GetComponent<AudioSource>();
 
         if (PlayerPrefs.GetString("ArcadeOrNormal") == "Arcade")
         {
@@ -62,7 +62,7 @@ public class CharacterSounds : MonoBehaviour
         {
             if (volumeoffon == "ON")
             {
-                GameUtils.playSound(charstart[charfighter], player);
+                GameUtils.playSound(charstart[charfighter], audioPl);
                 firstcharsound = false;
             }
             else
@@ -82,48 +82,48 @@ public class CharacterSounds : MonoBehaviour
         }
         if (volumeoffon == "ON" && tutorialCompleted)
         {
-            if (!player.isPlaying && !startedloop && firstcharsound)
+            if (!audioPl.isPlaying && !startedloop && firstcharsound)
             {
-                GameUtils.playSound(charstart[charfighter], player);
+                GameUtils.playSound(charstart[charfighter], audioPl);
                 firstcharsound = false;
                 
             }
-            if (!player.isPlaying && !startedloop && !firstcharsound)
+            if (!audioPl.isPlaying && !startedloop && !firstcharsound)
             {
-                GameUtils.playSound(charstart[charoponent], player);
+                GameUtils.playSound(charstart[charoponent], audioPl);
                 startedloop = true;
             }
-            if (!player.isPlaying && startedloop && !firstcharsound && !gamestarts)
+            if (!audioPl.isPlaying && startedloop && !firstcharsound && !gamestarts)
             {
                 gamestarts = true;
             }
-            if (GameManager.gameEnd && !player.isPlaying && !endloop && !finalloop && GameManager.winner != "none")
+            if (GameManager.gameEnd && !audioPl.isPlaying && !endloop && !finalloop && GameManager.winner != "none")
             {
                 if (GameManager.winner == "ai")
                 {
-                    GameUtils.playSound(charlose[charfighter], player);
+                    GameUtils.playSound(charlose[charfighter], audioPl);
                     endloop = true;
                 }
                 else if(GameManager.winner == "player")
                 {
-                    GameUtils.playSound(charwin[charfighter], player);
+                    GameUtils.playSound(charwin[charfighter], audioPl);
                     endloop = true;
                 }
             }
-            if (GameManager.gameEnd && endloop && !player.isPlaying && !finalloop)
+            if (GameManager.gameEnd && endloop && !audioPl.isPlaying && !finalloop)
             {
                 if (GameManager.winner == "ai")
                 {
-                    GameUtils.playSound(charwin[charoponent], player);
+                    GameUtils.playSound(charwin[charoponent], audioPl);
                     finalloop = true;
                 }
                 else if(GameManager.winner == "player")
                 {
-                    GameUtils.playSound(charlose[charoponent], player);
+                    GameUtils.playSound(charlose[charoponent], audioPl);
                     finalloop = true;
                 }
             }
-            if (GameManager.gameEnd && endloop && !player.isPlaying && finalloop && !showpop)
+            if (GameManager.gameEnd && endloop && !audioPl.isPlaying && finalloop && !showpop)
             {
                 showpop = true;
             }

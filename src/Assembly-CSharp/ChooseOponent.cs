@@ -13,7 +13,7 @@ public class ChooseOponent : MonoBehaviour
     public GameObject nextBtn;
 
     public GameObject[] buttons;
-    int m;
+    int playerFighter;
     // Use this for initialization
     void Start()
     {
@@ -30,9 +30,9 @@ public class ChooseOponent : MonoBehaviour
 
         if (PlayerPrefs.GetString("ArcadeOrNormal") == "Normal")
         {
-            m = PlayerPrefs.GetInt("FighterChoose");
+            playerFighter = PlayerPrefs.GetInt("FighterChoose");
 
-            GameObject buttonforbidden = buttons[m].transform.GetChild(0).gameObject;
+            GameObject buttonforbidden = buttons[playerFighter].transform.GetChild(0).gameObject;
             buttonforbidden.SetActive(true);
         }
     }
@@ -46,7 +46,7 @@ public class ChooseOponent : MonoBehaviour
 
     public void ActivateFighter(int x)
     {
-        if(x!=m)
+        if(x!=playerFighter)
         {
             if (this.x != -1)
             {

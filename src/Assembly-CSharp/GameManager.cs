@@ -291,17 +291,17 @@ public class GameManager : MonoBehaviour
         string seconds = (t % 60).ToString("f2");
         timer.text = minutes + ":" + seconds;
     }
-    void activateEndGamePanel(string x, string y)
+    void activateEndGamePanel(string mode, string whoWon)
     {
-        if (x == "Arcade")
+        if (mode == "Arcade")
         {
-            if (y == "player")
+            if (whoWon == "player")
             {
                 winOrlosepicArcade.GetComponent<Image>().sprite = winOrlose[0];
                 gameoverarcade.SetActive(true);
                 restartCampaignBattle.SetActive(false);
             }
-            else if (y == "ai")
+            else if (whoWon == "ai")
             {
                 winOrlosepicArcade.GetComponent<Image>().sprite = winOrlose[1];
                 gameoverarcade.SetActive(true);
@@ -311,14 +311,14 @@ public class GameManager : MonoBehaviour
                 restartCampaignBattle.SetActive(true);
             }
         }
-        else if (x == "Normal")
+        else if (mode == "Normal")
         {
-            if (y == "player")
+            if (whoWon == "player")
             {
                 winOrlosepicNormal.GetComponent<Image>().sprite = winOrlose[0];
                 gameovernormal.SetActive(true);
             }
-            else if (y == "ai")
+            else if (whoWon == "ai")
             {
                 winOrlosepicNormal.GetComponent<Image>().sprite = winOrlose[1];
                 gameovernormal.SetActive(true);

@@ -7,8 +7,8 @@ public class CharacterMovement : MonoBehaviour
     public Animator anim;
     private float movementX;
 
-    private bool fistcolider;
-    private bool legcolider;
+    private bool fistcolliderenabled;
+    private bool legcolliderenabled;
 
     public float speed;
 
@@ -108,7 +108,7 @@ public class CharacterMovement : MonoBehaviour
 
         wepattack = false;
 
-        fistcolider = false;
+        fistcolliderenabled = false;
 
         fightNumber = string.Empty;
 
@@ -234,22 +234,22 @@ public class CharacterMovement : MonoBehaviour
             }
         }
 
-        if(fistcolider == true){
+        if(fistcolliderenabled == true){
             fiststarttime += Time.deltaTime;
             fistcollider.enabled = true;
             if(fiststarttime >= fisttotaltime){
                 fistcollider.enabled = false;
-                fistcolider = false;
+                fistcolliderenabled = false;
                 fiststarttime = 0f;
             }
         }
 
-        if(legcolider == true){
+        if(legcolliderenabled == true){
             legstarttime += Time.deltaTime;
             legcollider.enabled = true;
             if(legstarttime >= legtotaltime){
                 legcollider.enabled = false;
-                legcolider = false;
+                legcolliderenabled = false;
                 legstarttime = 0f;
             }
         }
@@ -669,19 +669,19 @@ public class CharacterMovement : MonoBehaviour
         {
             if (faceright)
             {
-                GameObject weponb = Instantiate(weapon, hand.transform.position, Quaternion.identity);
-                Rigidbody2D rbb = weponb.GetComponent<Rigidbody2D>();
-                rbb.velocity = new Vector3(7f, 0f, 0f);
-                rbb.AddTorque(180f);
-                Destroy(weponb, 10f);
+                GameObject thrownweapon = Instantiate(weapon, hand.transform.position, Quaternion.identity);
+                Rigidbody2D thrownweaponrb = thrownweapon.GetComponent<Rigidbody2D>();
+                thrownweaponrb.velocity = new Vector3(7f, 0f, 0f);
+                thrownweaponrb.AddTorque(180f);
+                Destroy(thrownweapon, 10f);
             }
             else
             {
-                GameObject weponb = Instantiate(weapon, hand.transform.position, Quaternion.identity);
-                Rigidbody2D rbb = weponb.GetComponent<Rigidbody2D>();
-                rbb.velocity = new Vector3(-7f, 0f, 0f);
-                rbb.AddTorque(180f);
-                Destroy(weponb, 10f);
+                GameObject thrownweapon = Instantiate(weapon, hand.transform.position, Quaternion.identity);
+                Rigidbody2D thrownweaponrb = thrownweapon.GetComponent<Rigidbody2D>();
+                thrownweaponrb.velocity = new Vector3(-7f, 0f, 0f);
+                thrownweaponrb.AddTorque(180f);
+                Destroy(thrownweapon, 10f);
             }
             attackwep = false;
         }
@@ -710,11 +710,11 @@ public class CharacterMovement : MonoBehaviour
     }
 
     void enablefistcollider(){
-        fistcolider = true;
+        fistcolliderenabled = true;
     }
 
     void disablefistcollider(){
-        fistcolider = false;
+        fistcolliderenabled = false;
     }
 
     void attacklegfunction(){
@@ -731,11 +731,11 @@ public class CharacterMovement : MonoBehaviour
     }
 
     void enablelegcollider(){
-        legcolider = true;
+        legcolliderenabled = true;
     }
 
     void disablelegcollider(){
-        legcolider = false;
+        legcolliderenabled = false;
     }
 
 
@@ -780,7 +780,7 @@ public class CharacterMovement : MonoBehaviour
 
     void gunshot(){
 
-        GameObject effeg = Instantiate(gunfire, shootspot.transform.position, Quaternion.identity);
+        Instantiate(gunfire, shootspot.transform.position, Quaternion.identity);
         
 
         if (transform.localScale == new Vector3(1, 1, 1))
@@ -796,19 +796,19 @@ public class CharacterMovement : MonoBehaviour
         {
             if (faceright)
             {
-                GameObject weponb = Instantiate(weapon, shootspot.transform.position, Quaternion.identity);
-                Rigidbody2D rbb = weponb.GetComponent<Rigidbody2D>();
-                rbb.velocity = new Vector3(6f, 0f, 0f);
-                rbb.AddTorque(180f);
-                Destroy(weponb, 10f);
+                GameObject thrownweapon = Instantiate(weapon, shootspot.transform.position, Quaternion.identity);
+                Rigidbody2D thrownweaponrb = thrownweapon.GetComponent<Rigidbody2D>();
+                thrownweaponrb.velocity = new Vector3(6f, 0f, 0f);
+                thrownweaponrb.AddTorque(180f);
+                Destroy(thrownweapon, 10f);
             }
             else
             {
-                GameObject weponb = Instantiate(weapon, shootspot.transform.position, Quaternion.identity);
-                Rigidbody2D rbb = weponb.GetComponent<Rigidbody2D>();
-                rbb.velocity = new Vector3(-6f, 0f, 0f);
-                rbb.AddTorque(180f);
-                Destroy(weponb, 10f);
+                GameObject thrownweapon = Instantiate(weapon, shootspot.transform.position, Quaternion.identity);
+                Rigidbody2D thrownweaponrb = thrownweapon.GetComponent<Rigidbody2D>();
+                thrownweaponrb.velocity = new Vector3(-6f, 0f, 0f);
+                thrownweaponrb.AddTorque(180f);
+                Destroy(thrownweapon, 10f);
             }
             attackwep = false;
         }
