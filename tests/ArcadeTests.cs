@@ -53,6 +53,15 @@ public class ArcadeTests : Game
     }
 
     [Fact]
+    public void TheNinthFightShowsTheNinthBackground()
+    {
+        OpenMap(0, 8);
+        Tap("PlayArcadeButon");
+        Assert.Equal("FightNine", PlayerPrefs.GetString("FightNumber"));
+        Assert.Equal("Background 9", GameObject.Find("Background").GetComponent<SpriteRenderer>().sprite.name);
+    }
+
+    [Fact]
     public void AllNineWonCompletesTheCampaign()
     {
         OpenMap(0, 9);

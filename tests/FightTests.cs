@@ -175,6 +175,20 @@ public class FightTests : Game
     }
 
     [Fact]
+    public void AHitThatLeavesExactlyZeroHealthEndsTheFight()
+    {
+        Fight(0, 1, "FightOne");
+        Wait(2f);
+        WalkIn();
+        Ai.health = 3f;
+        Tap("FistAttackBtn");
+        Wait(0.2f);
+        Assert.Equal(0f, Ai.health);
+        Assert.True(GameManager.gameEnd);
+        Assert.Equal("player", GameManager.winner);
+    }
+
+    [Fact]
     public void AfterTheFightEachButtonLeadsOnAfterAnAd()
     {
         Fight(0, 1);

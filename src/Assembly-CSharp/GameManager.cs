@@ -488,7 +488,7 @@ public class GameManager : MonoBehaviour
         }
         if (PlayerPrefs.GetString("FightNumber") == "FightNine")
         {
-            return 9;
+            return 8;
         }
         return 8;
     }

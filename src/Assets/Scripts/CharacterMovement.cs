@@ -349,7 +349,7 @@ public class CharacterMovement : MonoBehaviour
                             PlayAudio(Sounds.instance.broke);
                         }
                         health -= 8;
-                        if(health >= 0){
+                        if(health > 0){
                             wepattack = true;
                             rb.velocity = Vector3.zero;
                             rb.AddForce(new Vector2(5f,0f),ForceMode2D.Impulse);
@@ -420,7 +420,7 @@ public class CharacterMovement : MonoBehaviour
                             Handheld.Vibrate();
                         }
                         health -= 8;
-                        if(health >= 0){
+                        if(health > 0){
                             wepattack = true;
                             rb.velocity = Vector3.zero;
                             rb.AddForce(new Vector2(-5f,0f),ForceMode2D.Impulse);
@@ -471,7 +471,7 @@ public class CharacterMovement : MonoBehaviour
                     }
                 }
                 health -= 3;
-                if(health >= 0){
+                if(health > 0){
                     
                 }else{
                     rb.velocity = Vector3.zero;
@@ -514,7 +514,7 @@ public class CharacterMovement : MonoBehaviour
                     }
                 }
                 health -= 3;
-                if(health >= 0){
+                if(health > 0){
                     
                 }else{
                     rb.velocity = Vector3.zero;
